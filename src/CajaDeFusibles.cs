@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class CajaDeFusibles : Elemento {
+
+	TrabaElectricidad visor;
+	Animator animator;
+	bool cortado;
+	Inestable inestable;
+
+	protected override void Awake () {
+
+		base.Awake();
+
+		visor = FindObjectOfType<TrabaElectricidad>();
+		animator = GetComponentInParent<Animator>();
+		// Needs an Inestable under the same parent; cutting also waits for it to fall.
+		inestable = transform.parent.GetComponentInChildren<Inestable>();
+
+	}
+	void Update () {
+
+		// All three conditions must hold, so the box is cut once.
+		if (Cartera.cartera.contiene<Pinza>() && inestable.caido && !cortado) {
+
+			asignar_accion(Accion.Cortar);
+
+		} else {
+
+			asignar_accion(Accion.SinAccion);
+
+		}
+
+	}
+	public override void accion_general () {
+	
+		if (!cortado) {
+			
+			animator.Play("Cortar");
+
+			visor.Cortar1();
+
+			AudioSource.PlayClipAtPoint(Sonidos.sonidos.cortar, transform.position, 0.3f);
+
+			cortado = true;
+
+		}
+
+	}
+
+}
