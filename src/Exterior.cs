@@ -29,6 +29,11 @@ public class Exterior : MonoBehaviour
         AsyncOperation asyncLoad = SceneManager.LoadSceneAsync("EscenaJuego");
     }
 
+    public void SaltarAnimacion()
+    {
+        StartCoroutine(Saltar());
+    }
+
     public IEnumerator Saltar()
     {
         // Set first so Escena, still waiting, stops instead of loading a second time.

@@ -133,6 +133,7 @@ public class Psicopata : MonoBehaviour
 
         en_reposo = true;
         Invoke("despertar", 40f);
+        Invoke("reproducir_voz", Random.Range(5, 10));
     }
 
     private void OnDisable()

@@ -1,0 +1,60 @@
+using UnityEngine;
+
+/// <summary>
+/// The exit. It opens once as many locks are undone as the scene shows, and starts the ending.
+/// </summary>
+public class PuertaFinal : Elemento
+{
+    public static PuertaFinal puertaFinal;
+
+    [HideInInspector]
+    public int trabas_desbloqueadas;
+    [HideInInspector]
+    public bool abierta;
+
+    Animator animator;
+
+    protected override void Awake()
+    {
+        base.Awake();
+        puertaFinal = this;
+        animator = GetComponentInParent<Animator>();
+    }
+
+    /// <summary>
+    /// The locks the scene shows are the lock objects EstadoEscena left active.
+    /// </summary>
+    public int trabas_en_escena()
+    {
+        EstadoEscena e = EstadoEscena.estadoEscena;
+        GameObject[] trabas = { e.electricidad, e.madera, e.candadoRojo, e.candadoAzul, e.soga, e.tubo };
+        int total = 0;
+        for (int i = 0; i < trabas.Length; i++)
+        {
+            if (trabas[i].activeSelf) total++;
+        }
+        return total;
+    }
+
+    private void Update()
+    {
+        if (!abierta && trabas_desbloqueadas >= trabas_en_escena())
+        {
+            asignar_accion(Accion.Agarrar, true);
+        }
+        else
+        {
+            asignar_accion(Accion.SinAccion, true);
+        }
+    }
+
+    public override void accion_general()
+    {
+        if (abierta || trabas_desbloqueadas < trabas_en_escena())
+            return;
+
+        abierta = true;
+        animator.Play("Abrir");
+        FindObjectOfType<CamaraFinal>().Final();
+    }
+}

@@ -1,0 +1,77 @@
+// Stand-in for Unity's UI, event-system, scene-management and navigation modules: the controls'
+// values, the pointer handler, scene loads through the host's builders, and a navigation agent
+// that walks straight to its destination.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class Image : Behaviour { public Sprite sprite; }
+    public class Dropdown : Behaviour { public int value; }
+    public class Toggle : Behaviour { public bool isOn; }
+    public class Slider : Behaviour { public float value; }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class PointerEventData { }
+
+    public interface IPointerDownHandler
+    {
+        void OnPointerDown(PointerEventData eventData);
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public static class SceneManager
+    {
+        /// <summary>Loads at the end of the frame, as Unity does.</summary>
+        public static void LoadScene(string nombre) => Motor.PedirEscena(nombre);
+        public static AsyncOperation LoadSceneAsync(string nombre)
+        {
+            Motor.PedirEscena(nombre);
+            return new AsyncOperation();
+        }
+    }
+}
+
+namespace UnityEngine.AI
+{
+    public class NavMeshAgent : Behaviour
+    {
+        public float speed = 3.5f;
+        public float stoppingDistance;
+        public bool isStopped;
+        Vector3? destino;
+
+        public Vector3 destination { get => destino ?? transform.position; set => destino = value; }
+        public bool pathPending => false;
+        /// <summary>The straight distance on the floor plane.</summary>
+        public float remainingDistance
+        {
+            get
+            {
+                Vector3 d = destination - transform.position;
+                return new Vector3(d.x, 0, d.z).magnitude;
+            }
+        }
+
+        public bool Warp(Vector3 posicion)
+        {
+            transform.position = posicion;
+            destino = null;
+            return true;
+        }
+
+        internal void Mover(float dt)
+        {
+            if (!isActiveAndEnabled || isStopped || destino == null) return;
+            float falta = remainingDistance - stoppingDistance;
+            if (falta <= 0) return;
+            Vector3 d = destination - transform.position;
+            d = new Vector3(d.x, 0, d.z).normalized;
+            transform.position += d * System.Math.Min(speed * dt, falta);
+            transform.rotation = Quaternion.LookRotation(d);
+        }
+    }
+}
