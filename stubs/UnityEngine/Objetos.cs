@@ -70,7 +70,8 @@ namespace UnityEngine
             return c;
         }
 
-        public T GetComponent<T>() => componentes.Where(c => !c.destruido).OfType<T>().FirstOrDefault();
+        public T GetComponent<T>() => GetComponents<T>().FirstOrDefault();
+        public T[] GetComponents<T>() => componentes.Where(c => !c.destruido).OfType<T>().ToArray();
 
         public T GetComponentInChildren<T>()
         {
