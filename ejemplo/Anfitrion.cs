@@ -117,7 +117,7 @@ public static class Anfitrion
         Elemento mano = Cartera.cartera.obtener_contenido();
         Jugador jugador = UnityEngine.Object.FindObjectOfType<Jugador>();
         return linea + $" vista: {(vista ? vista.name + " (" + vista.accion + ")" : "nada")} | mano: {(mano ? mano.name : "vacia")}"
-             + $" | hora: {EstadoEscena.estadoEscena.ObtenerHoraEnTexto()} | psicopata: {EstadoPsicopata()} | jugador: {(jugador == null ? "fuera" : jugador.muerto ? "muerto" : "vivo")}";
+             + $" | hora: {EstadoEscena.estadoEscena.ObtenerHoraEnTexto()} | psicopata: {EstadoPsicopata()}{Distancia()} | jugador: {(jugador == null ? "fuera" : jugador.muerto ? "muerto" : "vivo")}";
     }
 
     public static string EstadoPsicopata()
@@ -130,5 +130,12 @@ public static class Anfitrion
         if (p.EstadoAlerta.enabled) return "alerta";
         if (p.EstadoPatrulla.enabled) return "patrullando";
         return "dormido";
+    }
+
+    static string Distancia()
+    {
+        Psicopata p = UnityEngine.Object.FindObjectOfType<Psicopata>();
+        Jugador j = UnityEngine.Object.FindObjectOfType<Jugador>();
+        return p == null || j == null ? "" : " a " + Vector3.Distance(p.transform.position, j.transform.position).ToString("0.0", cultura) + " m";
     }
 }

@@ -201,6 +201,7 @@ public static partial class Escenas
         // The killer: agent, states, bones, vision zone, waypoints and basement point.
         Psicopata p = CrearPsicopata(out Transform[] puntos);
         mirarCamara.objetivo = p.ojos;
+        p.GetComponent<Mirar_A>().objetivo = cabeza.transform;
 
         CamaraFinal final = C<CamaraFinal>(Obj("CamaraFinal", 0, 1.6f, -22));
         Animator cine = Animado(final.gameObject);
@@ -280,7 +281,7 @@ public static partial class Escenas
         mirar.tipo = Mirar_A.Tipo.Suave;
         mirar.eje = Mirar_A.Eje.Y;
         mirar.enabled = false;
-        Clips(C<Pasos>(g));
+        C<Pasos>(g).pasos = new[] { new AudioClip("paso") };
         BoxCollider fantasma = Caja(g, 0.6f, 2, 0.6f);
         fantasma.center = new Vector3(0, 1, 0);
         C<CapsuleCollider>(g).isTrigger = true;

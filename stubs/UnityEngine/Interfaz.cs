@@ -70,7 +70,7 @@ namespace UnityEngine.AI
             if (falta <= 0) return;
             Vector3 d = destination - transform.position;
             d = new Vector3(d.x, 0, d.z).normalized;
-            transform.position += d * System.Math.Min(speed * dt, falta);
+            transform.position += d * System.Math.Min(speed * dt, falta + 0.001f);
             transform.rotation = Quaternion.LookRotation(d);
         }
     }
