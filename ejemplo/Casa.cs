@@ -57,7 +57,7 @@ public static partial class Escenas
         GameObject morza = Elemento("Morza", 9, 1, 8, 0.8f);
         Animado(morza);
         estado.llaveAzul = Item<LlaveAzul>("LlaveAzul", 0, 0.5f, morza.transform).gameObject;
-        estado.llaveAzul.transform.localPosition = new Vector3(0, 0.2f, 0.5f);
+        estado.llaveAzul.transform.localPosition = new Vector3(0, 0.55f, 0);
         Morza m = C<Morza>(morza);
         m.caja_de_madera = madera;
         m.caja_posicion = new Vector3(0, 0.6f, 0);

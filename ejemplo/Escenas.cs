@@ -284,6 +284,7 @@ public static partial class Escenas
         C<Pasos>(g).pasos = new[] { new AudioClip("paso") };
         BoxCollider fantasma = Caja(g, 0.6f, 2, 0.6f);
         fantasma.center = new Vector3(0, 1, 0);
+        fantasma.enabled = false;
         C<CapsuleCollider>(g).isTrigger = true;
 
         Psicopata p = C<Psicopata>(g);

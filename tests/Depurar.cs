@@ -11,9 +11,12 @@ public class Depurar : Base
     public void Ver()
     {
         Casa();
-        Ok("esperar 41");
-        var p = UnityEngine.Object.FindObjectOfType<Psicopata>();
-        var a = p.GetComponent<NavMeshAgent>();
-        for (int i = 0; i < 40; i++) { Ok("esperar 0.5"); o.WriteLine($"{Time.time} {p.transform.position} dest {a.destination} stop {a.isStopped} en {a.isActiveAndEnabled} {Anfitrion.EstadoPsicopata()} rem {a.remainingDistance} sp {a.speed}"); }
+        De<Espejo>("Espejo").accion_general();
+        Sesion("ir Bambu", "tecla e", "ir Dardo", "tecla e", "ir Torso");
+        var d = Obj("Dardo");
+        o.WriteLine($"jug {Obj("Jugador").transform.position} torso {Obj("Torso").transform.position} cam {Obj("Camara").transform.position} fwd {Obj("Camara").transform.forward}");
+        Motor.Pulsar("space");
+        for (int i = 0; i < 10; i++) { Motor.Paso(); o.WriteLine($"{d.transform.position} {d.activeInHierarchy} {d.GetComponent<Rigidbody>().velocity} par {d.transform.parent?.name}"); }
+        foreach (var l in Motor.historial) o.WriteLine(l);
     }
 }

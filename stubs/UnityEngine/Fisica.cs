@@ -172,7 +172,10 @@ namespace UnityEngine
             Disparadores();
         }
 
-        /// <summary>Moves a body by its velocity; a new solid contact sends OnCollisionEnter and stops it.</summary>
+        /// <summary>
+        /// Moves a body by its velocity; a new solid contact sends OnCollisionEnter and stops it. It then
+        /// falls on until something below holds it, where it rests.
+        /// </summary>
         static void Mover(Rigidbody r, float dt)
         {
             if (r.useGravity) r.velocity += gravedad * dt;
@@ -191,23 +194,20 @@ namespace UnityEngine
                 List<Collider> nuevos = toca.Where(c => !r.contactos.Contains(c)).ToList();
                 r.contactos.Clear();
                 r.contactos.UnionWith(toca);
-                if (nuevos.Count > 0)
+                foreach (Collider c in nuevos)
                 {
-                    foreach (Collider c in nuevos)
-                    {
-                        Enviar(r.gameObject, "OnCollisionEnter", new Collision { collider = c });
-                        Enviar(c.gameObject, "OnCollisionEnter", new Collision { collider = propio });
-                    }
-                    if (r) { r.velocity = Vector3.zero; r.quieto = true; }
-                    return;
+                    Enviar(r.gameObject, "OnCollisionEnter", new Collision { collider = c });
+                    Enviar(c.gameObject, "OnCollisionEnter", new Collision { collider = propio });
                 }
-                if (toca.Count > 0 && d.y < 0)
-                {
-                    // Resting on something: it is not pulled through it.
-                    r.transform.position = new Vector3(r.transform.position.x, antes.y, r.transform.position.z);
-                    r.velocity = new Vector3(r.velocity.x, 0, r.velocity.z);
-                    d.y = 0;
-                }
+                if (!r || r.isKinematic) return;
+                if (nuevos.Count > 0) r.velocity = d = Vector3.zero;
+                float centro = r.transform.position.y;
+                if (!toca.Any(c => c.caja.max.y <= centro)) continue;
+                // Held by something below: it is not pulled through it, and it rests once still.
+                if (d.y < 0) r.transform.position = new Vector3(r.transform.position.x, antes.y, r.transform.position.z);
+                r.velocity = new Vector3(r.velocity.x, 0, r.velocity.z);
+                d.y = 0;
+                if (r.velocity.magnitude < 1e-3f) { r.quieto = true; return; }
             }
         }
 
