@@ -100,6 +100,12 @@ public static class Anfitrion
         Vector3 destino = g.transform.position;
         bool zona = g.GetComponent<Elemento>() == null && g.GetComponents<Collider>().Any(c => c.isTrigger);
         float piso = Physics.Raycast(destino + Vector3.up * 0.5f, -Vector3.up, out RaycastHit hit, 20, LayerMask.GetMask("PisoAgente")) ? hit.point.y : 0;
+        if (zona)
+        {
+            // Up to the zone's edge first, then into it.
+            control.transform.position = new Vector3(destino.x, piso + 1, g.GetComponent<Collider>().bounds.min.z - 0.8f);
+            Motor.Paso();
+        }
         control.transform.position = new Vector3(destino.x, piso + 1, zona ? destino.z : destino.z - 1.2f);
         Camara().LookAt(zona ? destino + Vector3.forward : destino);
         control.enMovimiento = true;

@@ -177,7 +177,7 @@ public static partial class Escenas
         j.iniciar_en = Jugador.IniciarEn.EncerradoEnLaSala;
         j.posicion_encerrado = new Vector3(-20, 1, -30);
         j.paquete_animacion_final = Obj("FinalPerdido", activo: false);
-        GameObject cabeza = Obj("Cabeza", 0, 0.6f, 0, jugador.transform);
+        GameObject cabeza = Obj("CabezaJugador", 0, 0.6f, 0, jugador.transform);
         GameObject camaraAnimada = Obj("CamaraAnimada", padre: cabeza.transform);
         Animado(camaraAnimada);
         Mirar_A mirarCamara = C<Mirar_A>(camaraAnimada);

@@ -11,12 +11,15 @@ public class Depurar : Base
     public void Ver()
     {
         Casa();
-        De<Espejo>("Espejo").accion_general();
-        Sesion("ir Bambu", "tecla e", "ir Dardo", "tecla e", "ir Torso");
-        var d = Obj("Dardo");
-        o.WriteLine($"jug {Obj("Jugador").transform.position} torso {Obj("Torso").transform.position} cam {Obj("Camara").transform.position} fwd {Obj("Camara").transform.forward}");
-        Motor.Pulsar("space");
-        for (int i = 0; i < 10; i++) { Motor.Paso(); o.WriteLine($"{d.transform.position} {d.activeInHierarchy} {d.GetComponent<Rigidbody>().velocity} par {d.transform.parent?.name}"); }
-        foreach (var l in Motor.historial) o.WriteLine(l);
+        Sesion("ir Cuadro", "tecla e", "ir Escopeta", "tecla e", "ir Cartucho", "tecla e", "ir Torso", "tecla space");
+        var p = UnityEngine.Object.FindObjectOfType<Psicopata>();
+        o.WriteLine($"killer {p.transform.position} fwd {p.transform.forward}");
+        foreach (var n in new[]{"Torso","Cabeza","Pierna"}) o.WriteLine($"{n} {Obj(n).transform.position}");
+        var j = UnityEngine.Object.FindObjectOfType<Jugador>();
+        j.transform.position = p.transform.position + p.transform.forward * 1.5f + Vector3.up;
+        Ok("esperar 0.1");
+        foreach (var n in new[]{"Torso","Cabeza","Pierna"}) o.WriteLine($"{n} {Obj(n).transform.position}");
+        Ok("ir Torso");
+        o.WriteLine($"jug {Obj("Jugador").transform.position} vista {Vista.vista.elemento_en_vista?.name} {Vista.vista.elemento_en_vista?.accion}");
     }
 }

@@ -17,6 +17,8 @@ namespace UnityEngine
         internal virtual Vector3 tamaño => Vector3.one;
         internal bool activo => enabled && !destruido && gameObject.activeInHierarchy;
 
+        public Bounds bounds => new Bounds { min = caja.min, max = caja.max };
+
         internal (Vector3 min, Vector3 max) caja
         {
             get
@@ -28,6 +30,11 @@ namespace UnityEngine
                 return (c - m, c + m);
             }
         }
+    }
+
+    public struct Bounds
+    {
+        public Vector3 min, max;
     }
 
     public class BoxCollider : Collider
