@@ -102,7 +102,8 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1;
+        float volumen = 1;
+        public float volume { get => volumen; set => volumen = Math.Clamp(value, 0f, 1f); }
         public bool loop;
         public bool playOnAwake;
         bool sonando;
