@@ -118,6 +118,9 @@ public static class Anfitrion
     public static string Estado()
     {
         string linea = $"[{Motor.escenaActual} t={Time.time.ToString("0.00", cultura)}]";
+        if (Motor.escenaActual == "EscenaMenu")
+            return linea + " paneles: " + string.Join(", ", new[] { "Carpeta", "Opciones", "Privacidad", "CodigoCartel", "EliminarAnuncios" }
+                .Where(n => Motor.Objeto(n) != null && Motor.Objeto(n).activeSelf));
         if (Motor.escenaActual != "EscenaJuego" || !Cartera.cartera) return linea;
         Elemento vista = Vista.vista ? Vista.vista.elemento_en_vista : null;
         Elemento mano = Cartera.cartera.obtener_contenido();

@@ -18,7 +18,6 @@ public class Agitacion : MonoBehaviour
     {
         if (activada && !fuente.isPlaying)
         {
-            fuente.loop = true;
             fuente.Play();
         }
         else if (!activada && fuente.isPlaying)
