@@ -122,6 +122,7 @@ public static partial class Escenas
         pasa.camara = Objeto("CamaraAnimada");
         pasa.punto_1 = Obj("Entrada", 30, 1, -2).transform;
         pasa.punto_2 = Obj("Salida", 30, 1, 6).transform;
+        pasa.con_electricidad = true;
         corte.pasadiso = pasa;
     }
 

@@ -236,7 +236,7 @@ public static partial class Escenas
         ui.agacharse = Obj("BotonAgacharse", padre: t);
         Agacharse agacharse = C<Agacharse>(ui.agacharse);
         agacharse.iconos = new[] { new Sprite { name = "agachado" }, new Sprite { name = "de_pie" } };
-        ui.configuracion = Obj("Configuracion", padre: t, activo: false);
+        ui.configuracion = Obj("Configuracion", padre: t);
         GameObject s = Obj("SensibilidadJuego", padre: ui.configuracion.transform);
         C<Slider>(s);
         al_cambiar["SensibilidadJuego"] = C<Sensibilidad>(s).AsignarValor;

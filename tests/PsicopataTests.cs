@@ -123,10 +123,13 @@ public class PsicopataTests : Base
         Ok("ir Punto1");
         Assert.True(Sono("arrastrar_cuerpo"));
         Assert.True(Vector3.Distance(Obj("Torso").transform.position, Jugador.transform.position) < 2.5f);
-        Ok("tecla r");
+        Ok("mirar ParedNorte");
+        Vector3 antes = Obj("Torso").transform.position;
+        Sesion("tecla r", "esperar 0.5");
         Assert.Null(Mano);
+        Assert.True(Vector3.Distance(antes, Obj("Torso").transform.position) > 0.5f);
 
-        Ok("esperar 8");
+        Ok("esperar 7.5");
         Assert.False(Psicopata.desmayado);
         Assert.False(Obj("Aviso").activeSelf);
         Vector3 lejos = Psicopata.GetComponent<EstadoPatrulla>().puntos_de_camino
