@@ -103,7 +103,7 @@ namespace UnityEngine
             foreach (Object o in porDestruir.ToList())
             {
                 if (o is Behaviour b && b.reportado) { b.reportado = false; Llamar(b as MonoBehaviour, "OnDisable"); }
-                if (o is GameObject g) { g.activo = false; Sincronizar(g, false); Marcar(g); g.transform.parent?.hijos.Remove(g.transform); }
+                if (o is GameObject g) { g.activo = false; Sincronizar(g, true); Marcar(g); g.transform.parent?.hijos.Remove(g.transform); }
                 else if (o is Component c) { c.gameObject.componentes.Remove(c); c.destruido = true; }
             }
             porDestruir.Clear();
