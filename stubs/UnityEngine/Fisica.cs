@@ -73,7 +73,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
         public Transform transform => collider == null ? null : collider.transform;
     }
 
@@ -81,7 +80,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     public struct LayerMask
@@ -121,7 +119,7 @@ namespace UnityEngine
                 if (t.HasValue && t.Value <= mejor)
                 {
                     mejor = t.Value;
-                    hit = new RaycastHit { collider = c, point = origen + d * t.Value, distance = t.Value };
+                    hit = new RaycastHit { collider = c, point = origen + d * t.Value };
                 }
             }
             return hit.collider != null;

@@ -9,7 +9,7 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public enum KeyCode { Escape, E, R, C, Space }
+    public enum KeyCode { Escape }
 
     public static class Input
     {

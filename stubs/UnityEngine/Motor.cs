@@ -201,8 +201,7 @@ namespace UnityEngine
             if (mi == null) return;
             try
             {
-                object r = mi.Invoke(m, args);
-                if (r is IEnumerator e) IniciarCorrutina(m, e);
+                mi.Invoke(m, args);
             }
             catch (TargetInvocationException ex)
             {

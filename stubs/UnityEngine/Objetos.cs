@@ -113,7 +113,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
         public bool CompareTag(string t) => gameObject.CompareTag(t);
-        public void SendMessage(string metodo, object valor = null) => gameObject.SendMessage(metodo, valor);
     }
 
     public class Behaviour : Component
