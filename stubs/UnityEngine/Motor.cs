@@ -102,9 +102,13 @@ namespace UnityEngine
                 if (m.isActiveAndEnabled && m.iniciado) Llamar(m, "LateUpdate");
             foreach (Object o in porDestruir.ToList())
             {
-                if (o is Behaviour b && b.reportado) { b.reportado = false; Llamar(b as MonoBehaviour, "OnDisable"); }
                 if (o is GameObject g) { g.activo = false; Sincronizar(g, true); Marcar(g); g.transform.parent?.hijos.Remove(g.transform); }
-                else if (o is Component c) { c.gameObject.componentes.Remove(c); c.destruido = true; }
+                else if (o is Component c)
+                {
+                    c.destruido = true;
+                    if (c is Behaviour b) Sincronizar(b);
+                    c.gameObject.componentes.Remove(c);
+                }
             }
             porDestruir.Clear();
             objetos.RemoveAll(o => o.destruido);
