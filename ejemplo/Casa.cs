@@ -16,8 +16,9 @@ public static partial class Escenas
         estado.llavesOxidadas = new[] { Item<LlaveOxidada>("LlaveOxidada", 0, 0).gameObject, Item<LlaveOxidada>("LlaveOxidada", 0, 4).gameObject };
         Item<Cartucho>("Cartucho", 3, 0);
         Item<Cartucho>("Cartucho", 3, 4);
-        Item<Botella>("Botella3", 6, 0).tipo = Botella.Tipo.Tipo_3;
-        Objeto("Botella3").GetComponent<Botella>().sonidoAlCaer = global::Objeto.SonidoAlCaer.Vidrio;
+        Botella botella = Item<Botella>("Botella3", 6, 0);
+        botella.tipo = Botella.Tipo.Tipo_3;
+        botella.sonidoAlCaer = global::Objeto.SonidoAlCaer.Vidrio;
         estado.soplete = Elemento("Soplete", 12, 1.2f, 0);
         C<Vestimenta>(Elemento("Vestimenta", -12, 1.2f, -13));
 
@@ -35,8 +36,9 @@ public static partial class Escenas
         bambu.espejo = e;
         Bambu bambuEnMano = C<Bambu>(manos.GetChild(0).gameObject);
         bambuEnMano.espejo = e;
-        C<Dardo>(Elemento("Dardo", 0, 1.2f, 8, 0.2f)).bambu = bambuEnMano;
-        C<Rigidbody>(Objeto("Dardo"));
+        GameObject dardo = Elemento("Dardo", 0, 1.2f, 8, 0.2f);
+        C<Rigidbody>(dardo);
+        C<Dardo>(dardo).bambu = bambuEnMano;
 
         GameObject fuerte = Obj("Fuerte", 3, 1.2f, 8);
         Animado(fuerte);
@@ -152,8 +154,10 @@ public static partial class Escenas
         GameObject g = Elemento(nombre, x, 1.2f, 18, 0.5f);
         Animado(g);
         C<global::Tirador>(g).tipo = tipo;
-        if (guardado != null) Item<Botella>(guardado, 0, 0.4f, g.transform).tipo = botella;
-        if (guardado != null) Objeto(guardado).transform.localPosition = new Vector3(0, 0, 0.4f);
+        if (guardado == null) return;
+        Botella b = Item<Botella>(guardado, 0, 0.4f, g.transform);
+        b.tipo = botella;
+        b.transform.localPosition = new Vector3(0, 0, 0.4f);
     }
 
     static GameObject Gancho(string nombre, float x)
@@ -212,8 +216,9 @@ public static partial class Escenas
         musica.playOnAwake = true;
         C<AudioHD>(radio).fuentes = new[] { musica };
 
-        C<Copiar>(Obj("Linterna", 0, 0, 0, jugador)).objetivo = jugador;
-        Objeto("Linterna").GetComponent<Copiar>().copiar_posicion = true;
+        Copiar linterna = C<Copiar>(Obj("Linterna", 0, 0, 0, jugador));
+        linterna.objetivo = jugador;
+        linterna.copiar_posicion = true;
         Mirar mirar = C<Mirar>(Obj("Muneca", -24, 1.5f, -10));
         mirar.objetivo = jugador;
         mirar.suavidad = 0.2f;

@@ -163,8 +163,9 @@ public static partial class Escenas
         C<Vista>(Obj("Vista"));
 
         // Floors and walls.
-        Capa(Obj("Piso", 0, -0.1f, 0), "PisoAgente", "Piso").transform.localScale = new Vector3(100, 0.2f, 100);
-        C<BoxCollider>(Objeto("Piso"));
+        GameObject piso = Capa(Obj("Piso", 0, -0.1f, 0), "PisoAgente", "Piso");
+        piso.transform.localScale = new Vector3(100, 0.2f, 100);
+        C<BoxCollider>(piso);
         Pared("ParedNorte", 0, 2, 50, 100, 4, 1);
         Pared("ParedRadio", -18, 1.5f, -12, 24, 3, 0.2f);
 
