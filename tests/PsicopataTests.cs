@@ -86,6 +86,24 @@ public class PsicopataTests : Base
     }
 
     [Fact]
+    public void J17_la_vision_gira_con_el_psicopata()
+    {
+        Casa();
+        GameObject ruido = new GameObject("Ruido");
+        ruido.transform.position = Psicopata.transform.position + new Vector3(30, 0, 0);
+        Psicopata.nuevo_ruido(ruido.transform, true);
+        Ok("esperar 0.1");
+        Assert.Equal(90, Psicopata.transform.eulerAngles.y, 1);
+        Jugador.transform.position = Psicopata.transform.position + new Vector3(4, 1, 3);
+        Ok("esperar 0.1");
+        Assert.False(Psicopata.persiguiendo);
+        Frente(3);
+        Assert.True(Psicopata.persiguiendo);
+        Ok("esperar 1");
+        Assert.True(Jugador.muerto);
+    }
+
+    [Fact]
     public void J17_en_modo_fantasma_no_ataca()
     {
         Casa(4);

@@ -1,7 +1,8 @@
-// Stand-in for Unity's physics, plain: colliders are axis-aligned boxes at their object (BoxCollider
-// center/size, others a unit box) scaled by the object's scale; rays, trigger and collision
-// messages, rigid bodies that move by their velocity and stop on their first collision, and the
-// spring joint's pull. Fisica.Paso is the fixed step; it also walks the navigation agents.
+// Stand-in for Unity's physics, plain: a collider is a box at its object (BoxCollider center/size,
+// others a unit box), scaled and turned with the object and taken as the axis-aligned box around
+// it, as Unity's bounds; rays, trigger and collision messages, rigid bodies that move by their
+// velocity and stop on their first collision, and the spring joint's pull. Fisica.Paso is the
+// fixed step; it also walks the navigation agents.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,12 +25,16 @@ namespace UnityEngine
             get
             {
                 Vector3 s = transform.lossyScale;
-                Vector3 c = transform.position + transform.rotation * Vector3.Scale(s, centro);
+                Quaternion r = transform.rotation;
+                Vector3 c = transform.position + r * Vector3.Scale(s, centro);
                 Vector3 m = Vector3.Scale(s, tamaño) / 2;
-                m = new Vector3(Math.Abs(m.x), Math.Abs(m.y), Math.Abs(m.z));
-                return (c - m, c + m);
+                // The box turns with its object; the axis-aligned box around it, as Unity's bounds.
+                Vector3 e = Abs(r * new Vector3(m.x, 0, 0)) + Abs(r * new Vector3(0, m.y, 0)) + Abs(r * new Vector3(0, 0, m.z));
+                return (c - e, c + e);
             }
         }
+
+        static Vector3 Abs(Vector3 v) => new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
     }
 
     public struct Bounds
