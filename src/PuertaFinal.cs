@@ -13,6 +13,7 @@ public class PuertaFinal : Elemento
     public bool abierta;
 
     Animator animator;
+    int trabas_necesarias = -1;
 
     protected override void Awake()
     {
@@ -22,10 +23,12 @@ public class PuertaFinal : Elemento
     }
 
     /// <summary>
-    /// The locks the scene shows are the lock objects EstadoEscena left active.
+    /// The locks the scene shows are the lock objects EstadoEscena left active in its Start, counted
+    /// once at the first look (after every Start), so a lock that hides itself later still counts.
     /// </summary>
     public int trabas_en_escena()
     {
+        if (trabas_necesarias >= 0) return trabas_necesarias;
         EstadoEscena e = EstadoEscena.estadoEscena;
         GameObject[] trabas = { e.electricidad, e.madera, e.candadoRojo, e.candadoAzul, e.soga, e.tubo };
         int total = 0;
@@ -33,6 +36,7 @@ public class PuertaFinal : Elemento
         {
             if (trabas[i].activeSelf) total++;
         }
+        trabas_necesarias = total;
         return total;
     }
 

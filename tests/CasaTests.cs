@@ -277,9 +277,14 @@ public class CasaTests : Base
         Casa(3);
         Sesion("ir PuertaFinal", "tecla e", "ir Pinza", "tecla e", "ir Inestable", "esperar 1", "ir CajaDeFusibles", "tecla e",
                "ir TrabaElectricidad", "tecla e", "ir Cuadro", "tecla e", "ir Escopeta", "tecla e", "ir Cartucho", "tecla e",
-               "ir Madera", "tecla space", "ir Cartucho", "tecla e");
+               "ir Madera", "tecla space", "ir Cartucho", "tecla e", "esperar 3.5", "ir PuertaFinal");
+        Assert.False(Obj("Madera").activeSelf);
+        Assert.Equal(Elemento.Accion.SinAccion, PuertaFinal.puertaFinal.accion);
+        PuertaFinal.puertaFinal.accion_general();
         Assert.False(PuertaFinal.puertaFinal.abierta);
-        Sesion("ir CandadoRojo", "tecla space", "ir PuertaFinal", "tecla e");
+        Sesion("ir CandadoRojo", "tecla space", "ir PuertaFinal");
+        Assert.Equal(Elemento.Accion.Agarrar, PuertaFinal.puertaFinal.accion);
+        Ok("tecla e");
         Assert.True(PuertaFinal.puertaFinal.abierta);
         Psicopata.atacar();
         Assert.False(De<Jugador>("Jugador").muerto);
