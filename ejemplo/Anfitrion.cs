@@ -57,22 +57,28 @@ public static class Anfitrion
                 error = Ir(g);
                 break;
             case "mirar":
-                Camara().LookAt(g.transform);
+                Transform camara = Camara();
+                if (camara == null) error = "No hay camara del jugador";
+                else camara.LookAt(g.transform);
                 break;
         }
         if (error == null) { Motor.Paso(); Motor.Paso(); }
         return error;
     }
 
-    static Transform Camara() => UnityEngine.Object.FindObjectOfType<Camara>().transform;
+    static Transform Camara() => UnityEngine.Object.FindObjectOfType<Camara>()?.transform;
 
+    /// <summary>Only what a button or event of the scene is wired to.</summary>
     static string Llamar(GameObject g, string metodo, string arg)
     {
+        if (!Escenas.botones.Contains(g.name + " " + metodo)) return "Ningun boton de la escena llama a " + g.name + " " + metodo;
         foreach (Component c in g.GetComponents<Component>())
         {
             MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == metodo && x.GetParameters().Length == (arg == null ? 0 : 1));
             if (m == null) continue;
-            object[] args = arg == null ? new object[0] : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, cultura) };
+            object[] args;
+            try { args = arg == null ? new object[0] : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, cultura) }; }
+            catch (FormatException) { return "Valor no valido: " + arg; }
             m.Invoke(c, args);
             return null;
         }
@@ -81,9 +87,18 @@ public static class Anfitrion
 
     static string Elegir(GameObject g, string valor)
     {
-        if (g.GetComponent<Dropdown>() is Dropdown d) d.value = int.Parse(valor, cultura);
+        if (g.GetComponent<Dropdown>() is Dropdown d)
+        {
+            if (!int.TryParse(valor, NumberStyles.Integer, cultura, out int i) || i < 0 || i >= d.options.Count)
+                return g.name + " ofrece de 0 a " + (d.options.Count - 1);
+            d.value = i;
+        }
         else if (g.GetComponent<Toggle>() is Toggle t) t.isOn = valor == "si" || valor == "1" || valor == "true";
-        else if (g.GetComponent<Slider>() is Slider s) s.value = float.Parse(valor, cultura);
+        else if (g.GetComponent<Slider>() is Slider s)
+        {
+            if (!float.TryParse(valor, NumberStyles.Float, cultura, out float f)) return "Valor no valido: " + valor;
+            s.value = f;
+        }
         else return g.name + " no es un control";
         if (Escenas.al_cambiar.TryGetValue(g.name, out Action accion)) accion();
         return null;
@@ -91,12 +106,12 @@ public static class Anfitrion
 
     /// <summary>
     /// Walks the player to the object: in front of it, facing it, on the floor below it, or into it
-    /// when it is a zone. The walk takes a third of a second.
+    /// when it is a zone. The walk takes a third of a second, and only while the joystick is shown.
     /// </summary>
     static string Ir(GameObject g)
     {
         FP_Controller control = UnityEngine.Object.FindObjectOfType<FP_Controller>();
-        if (control == null || !control.enabled) return "El jugador no se puede mover ahora";
+        if (control == null || !control.enabled || !UI_Canvas.ui_canvas.joystick.activeInHierarchy) return "El jugador no se puede mover ahora";
         Vector3 destino = g.transform.position;
         bool zona = g.GetComponent<Elemento>() == null && g.GetComponents<Collider>().Any(c => c.isTrigger);
         float piso = Physics.Raycast(destino + Vector3.up * 0.5f, -Vector3.up, out RaycastHit hit, 20, LayerMask.GetMask("PisoAgente")) ? hit.point.y : 0;

@@ -14,8 +14,9 @@ public static partial class Escenas
         estado.tenazas = new[] { Item<Tenaza>("Tenaza", -6, 0).gameObject, Item<Tenaza>("Tenaza", -6, 4).gameObject };
         estado.codigos = new[] { Item<Codigo>("Codigo", -3, 0).gameObject, Item<Codigo>("Codigo", -3, 4).gameObject };
         estado.llavesOxidadas = new[] { Item<LlaveOxidada>("LlaveOxidada", 0, 0).gameObject, Item<LlaveOxidada>("LlaveOxidada", 0, 4).gameObject };
+        // A shell for each hook the hardest setting shows, and one to spare for the killer.
         Item<Cartucho>("Cartucho", 3, 0);
-        Item<Cartucho>("Cartucho", 3, 4);
+        foreach (float x in new[] { 3f, 6f, 9f, 12f }) Item<Cartucho>("Cartucho", x, 4);
         Botella botella = Item<Botella>("Botella3", 6, 0);
         botella.tipo = Botella.Tipo.Tipo_3;
         botella.sonidoAlCaer = global::Objeto.SonidoAlCaer.Vidrio;
@@ -227,13 +228,15 @@ public static partial class Escenas
         Posicionar posicionar = C<Posicionar>(Obj("Posicionar", -26, 1, -10));
         posicionar.objetivo = psicopata;
         posicionar.copiarPosicion = true;
+        Botones(posicionar.gameObject, "Copiar");
         Guardado guardado = C<Guardado>(Obj("Guardado", 5, 5, 5));
         guardado.padre = psicopata;
         guardado.posicion_local = new Vector3(0, 1, 0);
 
-        // Animation-event helpers on one animated clock.
+        // Animation-event helpers on one animated clock, which plays its default state from the start.
         GameObject reloj = Obj("Reloj", -26, 1, -6);
         Animator a = Animado(reloj);
+        a.Play("Sonar");
         EventosAudio audio = C<EventosAudio>(reloj);
         audio.fuente = Fuente(reloj);
         audio.audios = new[] { new AudioClip("campana", 2), new AudioClip("tictac") };

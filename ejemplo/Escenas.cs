@@ -13,6 +13,8 @@ public static partial class Escenas
 {
     /// <summary>What each UI control of the scene calls when its value changes.</summary>
     public static readonly Dictionary<string, Action> al_cambiar = new Dictionary<string, Action>();
+    /// <summary>The methods the scene's buttons and events are wired to, as "OBJ METODO".</summary>
+    public static readonly HashSet<string> botones = new HashSet<string>();
 
     public static void Registrar()
     {
@@ -32,6 +34,16 @@ public static partial class Escenas
     }
 
     static T C<T>(GameObject g) where T : Component, new() => g.AddComponent<T>();
+
+    static void Botones(GameObject g, params string[] metodos)
+    {
+        foreach (string m in metodos) botones.Add(g.name + " " + m);
+    }
+
+    static void Opciones(Dropdown d, params string[] textos)
+    {
+        foreach (string t in textos) d.options.Add(new Dropdown.OptionData(t));
+    }
 
     static BoxCollider Caja(GameObject g, float x, float y, float z, bool trigger = false)
     {
@@ -93,6 +105,7 @@ public static partial class Escenas
     static void Menu()
     {
         al_cambiar.Clear();
+        botones.Clear();
         Clips(C<Sonidos>(Obj("Sonidos")));
         C<EstadoJuego>(Obj("EstadoJuego"));
         C<AdministradorCodigo>(Obj("AdministradorCodigo"));
@@ -104,7 +117,11 @@ public static partial class Escenas
         GameObject g = Obj("Menu");
         EstadoMenu menu = C<EstadoMenu>(g);
         Fuente(g);
+        Botones(g, "Jugar", "ActivarCarpeta", "ActivarOpciones", "DesactivarOpciones", "ActivarCodigoCartel", "DesactivarCodigoCartel",
+                "ActivarOpcionesDePrivacidad", "AceptarAnunciosPersonalizados", "RechazarAnunciosPersonalizados",
+                "AbrirOpcionesDePrivacidadEnElNavegador", "selector_de_dificultad_desplegado");
         menu.dificultadCheck = C<Dropdown>(Obj("Dificultad"));
+        Opciones(menu.dificultadCheck, "Extrema", "Dificil", "Normal", "Facil", "Fantasma");
         menu.dificultadCheck.value = 1;
         menu.bloqueosAdicionalesCheck = C<Toggle>(Obj("BloqueosAdicionales"));
         menu.cargando = Obj("Cargando", activo: false);
@@ -117,7 +134,7 @@ public static partial class Escenas
         al_cambiar["Dificultad"] = menu.selector_de_dificultad_seleccionado;
 
         GameObject idioma = Obj("Idioma");
-        C<Dropdown>(idioma);
+        Opciones(C<Dropdown>(idioma), "Español", "English", "Português");
         IdiomaSeleccion seleccion = C<IdiomaSeleccion>(idioma);
         al_cambiar["Idioma"] = seleccion.CambiarIdioma;
 
@@ -126,8 +143,11 @@ public static partial class Escenas
         Sensibilidad sensibilidad = C<Sensibilidad>(s);
         al_cambiar["Sensibilidad"] = sensibilidad.AsignarValor;
 
-        C<TVCanvasControl>(Obj("TVCanvas"))._tv = C<TV_Effect>(Obj("TV"));
+        GameObject tv = Obj("TVCanvas");
+        C<TVCanvasControl>(tv)._tv = C<TV_Effect>(Obj("TV"));
+        Botones(tv, "Resolution");
         GameObject musica = Obj("Musica");
+        Botones(musica, "DesvanecerMusica");
         C<Musica>(musica).fuente = Fuente(musica, "musica_menu", true);
         musica.GetComponent<AudioSource>().playOnAwake = true;
     }
@@ -138,6 +158,7 @@ public static partial class Escenas
         exterior.cargador = Obj("Cargador", activo: false);
         Animado(exterior.cargador);
         exterior.botonSaltar = Obj("BotonSaltar");
+        Botones(exterior.gameObject, "SaltarAnimacion");
     }
 
     static void Salida()
@@ -157,6 +178,7 @@ public static partial class Escenas
     static void Casa()
     {
         al_cambiar.Clear();
+        botones.Clear();
         Clips(C<Sonidos>(Obj("Sonidos")));
         EstadoEscena estado = C<EstadoEscena>(Obj("EstadoEscena"));
         C<Cartera>(Obj("Cartera"));

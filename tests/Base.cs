@@ -35,12 +35,14 @@ public abstract class Base : IDisposable
         foreach (string c in comandos) Ok(c);
     }
 
-    /// <summary>Menu, difficulty, extra locks, Jugar, and straight into the house.</summary>
-    protected static void Casa(int dificultad = 2, bool adicionales = false)
+    /// <summary>Menu, difficulty, extra locks, Jugar, and straight into the house; then, unless told
+    /// not to, until the eyes open and the joystick shows.</summary>
+    protected static void Casa(int dificultad = 2, bool adicionales = false, bool abrir_ojos = true)
     {
         Sesion("elegir Dificultad " + dificultad, "elegir BloqueosAdicionales " + (adicionales ? "si" : "no"), "llamar Menu Jugar",
                "llamar Exterior SaltarAnimacion", "esperar 1.6");
         Assert.Equal("EscenaJuego", Motor.escenaActual);
+        if (abrir_ojos) Ok("esperar 6.7");
     }
 
     protected static bool Sono(string clip) => Motor.historial.Contains("♪ " + clip);

@@ -11,7 +11,7 @@ public class CasaTests : Base
     [Fact]
     public void J9_facil_sin_adicionales_muestra_una_copia_de_cada_herramienta_y_sus_tres_trabas()
     {
-        Casa(3, false);
+        Casa(3, false, false);
         EstadoEscena e = EstadoEscena.estadoEscena;
         foreach (GameObject[] grupo in new[] { e.pinzas, e.martillos, e.tenazas, e.codigos }) Assert.Single(grupo, g => g.activeSelf);
         Assert.All(e.llavesOxidadas, g => Assert.False(g.activeSelf));
@@ -105,7 +105,6 @@ public class CasaTests : Base
     {
         Casa();
         FP_Controller control = De<FP_Controller>("Jugador");
-        Ok("esperar 7");
         Ok("tecla c");
         Assert.True(control.crouch);
         Ok("tocar BotonAgacharse");
@@ -300,5 +299,20 @@ public class CasaTests : Base
         Assert.True(Obj("CartelFin").activeSelf);
         Ok("esperar 5.3");
         Assert.Equal("EscenaMenu", Motor.escenaActual);
+    }
+
+    [Fact]
+    public void J16_en_fantasma_se_deshacen_las_seis_trabas_y_se_escapa()
+    {
+        Casa(4);
+        Assert.Equal(6, PuertaFinal.puertaFinal.trabas_en_escena());
+        Sesion("ir Pinza", "tecla e", "ir Inestable", "esperar 1", "ir CajaDeFusibles", "tecla e", "ir TrabaElectricidad", "tecla e",
+               "ir LlaveOxidada", "tecla e", "ir Baul", "tecla e", "ir CajaDeMadera", "tecla e", "ir Morza", "tecla e", "ir Morza", "tecla e",
+               "ir LlaveAzul", "tecla e", "ir TrabaLlaveAzul", "tecla e", "ir Cuadro", "tecla e", "ir Escopeta", "tecla e", "esperar 30");
+        foreach (string gancho in new[] { "Madera", "CandadoRojo", "Soga", "Tubo" }) Sesion("ir Cartucho", "tecla e", "ir " + gancho, "tecla space");
+        Assert.Equal(6, Trabas);
+        Assert.Equal(0, EstadoEscena.estadoEscena.ObtenerHora());
+        Sesion("ir PuertaFinal", "tecla e", "esperar 5");
+        Assert.Equal("EscenaSalida", Motor.escenaActual);
     }
 }

@@ -46,6 +46,7 @@ public class MenuTests : Base
     public void J1_bloqueos_por_dificultad()
     {
         EstadoMenu menu = De<EstadoMenu>("Menu");
+        menu.dificultadCheck.options.Add(new UnityEngine.UI.Dropdown.OptionData("Otra"));
         int[] sin = { 6, 5, 4, 3, 6, -1 }, con = { 6, 6, 5, 4, 6, -1 };
         for (int d = 0; d < 6; d++)
         {
@@ -110,6 +111,7 @@ public class MenuTests : Base
     [Fact]
     public void J4_la_tienda_rechaza_la_compra_y_solo_una_compra_completada_quita_los_anuncios()
     {
+        Assert.NotNull(Anfitrion.Ejecutar("llamar EliminarAnuncios Eliminar"));
         Ok("tocar EliminarAnuncios");
         Assert.Contains(Motor.historial, l => l.StartsWith("OnPurchaseFailed: FAIL. Product: 'eliminar_publicidad'"));
         Assert.True(Obj("EliminarAnuncios").activeSelf);
@@ -128,6 +130,20 @@ public class MenuTests : Base
         int mostrados = Anuncios.mostrados;
         Publicidad.publicidad.MostrarIntersticial();
         Assert.Equal(mostrados, Anuncios.mostrados);
+    }
+
+    [Fact]
+    public void el_ejemplo_responde_a_los_errores_tipeados_y_sigue()
+    {
+        foreach (string c in new[] { "mirar Menu", "elegir Dificultad x", "elegir Dificultad 9", "elegir Idioma 99", "llamar Menu ActivarCarpeta abc" })
+            Assert.NotNull(Anfitrion.Ejecutar(c));
+        Assert.Equal(1, De<UnityEngine.UI.Dropdown>("Dificultad").value);
+        Assert.Equal(0, CentroDeDatos.CargarInt("i"));
+        Sesion("llamar Menu Jugar");
+        Assert.NotNull(Anfitrion.Ejecutar("llamar Exterior Saltar"));
+        Sesion("llamar Exterior SaltarAnimacion", "esperar 1.6");
+        Assert.NotNull(Anfitrion.Ejecutar("ir Martillo"));
+        Sesion("esperar 6.7", "ir Martillo");
     }
 
     [Fact]

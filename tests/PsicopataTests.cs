@@ -27,9 +27,9 @@ public class PsicopataTests : Base
     public void J17_duerme_40_segundos_patrulla_y_busca_en_alerta()
     {
         Casa();
-        Ok("esperar 38");
+        Ok("esperar 31");
         Assert.Equal("dormido", Estado);
-        Ok("esperar 2.1");
+        Ok("esperar 2.5");
         Assert.Equal("patrullando", Estado);
         Assert.Equal(1.5f, Psicopata.nav_mesh_agent.speed);
         Esperar("alerta");

@@ -89,7 +89,6 @@ public class ZonasTests : Base
     public void J22_eventos_de_animacion_y_ayudantes_de_transform()
     {
         Casa();
-        Sesion("llamar Reloj Play Sonar", "esperar 2");
         Assert.True(Sono("campana") && Sono("tictac"));
         Assert.Equal(2, Obj("Reloj").GetComponents<AudioSource>().Length);
         Assert.Equal(0, De<EventosAnimacion>("Reloj").material.color.g);

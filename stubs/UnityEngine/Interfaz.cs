@@ -1,12 +1,26 @@
 // Stand-in for Unity's UI, event-system, scene-management and navigation modules: the controls'
-// values, the pointer handler, scene loads through the host's builders, and a navigation agent
-// that walks straight to its destination.
+// values (a dropdown's within its options), the pointer handler, scene loads through the host's
+// builders, and a navigation agent that walks straight to its destination.
+using System;
+using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
     public class Image : Behaviour { public Sprite sprite; }
-    public class Dropdown : Behaviour { public int value; }
+    /// <summary>Its value is always one of its options, as Unity's.</summary>
+    public class Dropdown : Behaviour
+    {
+        int valor;
+        public List<OptionData> options = new List<OptionData>();
+        public int value { get => valor; set { if (options.Count > 0) valor = Math.Clamp(value, 0, options.Count - 1); } }
+
+        public class OptionData
+        {
+            public string text;
+            public OptionData(string text) { this.text = text; }
+        }
+    }
     public class Toggle : Behaviour { public bool isOn; }
     public class Slider : Behaviour { public float value; }
 }
