@@ -17,8 +17,7 @@ public class CortadorDeElectricidad : Elemento {
     }
     void Update () {
 
-        // No cortado check: the pliers keep offering the cut after it is done.
-        if (Cartera.cartera.contiene<Pinza>()) {
+        if (Cartera.cartera.contiene<Pinza>() && !cortado) {
 
             asignar_accion(Accion.Cortar);
 

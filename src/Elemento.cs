@@ -28,8 +28,8 @@ public class Elemento : MonoBehaviour {
     public virtual void accion_secundaria (bool expulsarHaciaAdelante) {
     }
 	/// <summary>
-	/// Entering SinAccion saves the layer once and switches to "RealTimeLight" only when
-	/// cambiar_layer is true; leaving it restores the saved layer.
+	/// Entering SinAccion saves the layer and switches to "RealTimeLight" only when cambiar_layer
+	/// is true; leaving it restores the saved layer.
 	/// </summary>
 	public void asignar_accion (Accion accion, bool cambiar_layer = true) {
 
@@ -49,10 +49,10 @@ public class Elemento : MonoBehaviour {
         }
         else
         {
-            // layer_cambiada is not reset, so later SinAccion calls keep the first saved layer.
             if (layer_cambiada) {
 
                 gameObject.layer = layer_anterior;
+                layer_cambiada = false;
 
             }
                 

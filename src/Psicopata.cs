@@ -338,7 +338,7 @@ public class Psicopata : MonoBehaviour
 
     private void continuar_hacia_destino()
     {
-        if (!nav_mesh_agent.isActiveAndEnabled)
+        if (!nav_mesh_agent.isActiveAndEnabled || atacando)
         {
             return;
         }

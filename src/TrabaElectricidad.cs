@@ -80,6 +80,7 @@ public class TrabaElectricidad : Elemento
         if (cortado_2) return;
 
         cable_1.SetActive(false);
+        cable_2.SetActive(false);
         cable_cortado_1.SetActive(true);
         cable_cortado_2.SetActive(true);
         rd.materials = new Material[] { rd.materials[0], rd.materials[1], verde };
