@@ -220,6 +220,7 @@ public static partial class Escenas
         Copiar linterna = C<Copiar>(Obj("Linterna", 0, 0, 0, jugador));
         linterna.objetivo = jugador;
         linterna.copiar_posicion = true;
+        linterna.copiar_rotacion = true;
         Mirar mirar = C<Mirar>(Obj("Muneca", -24, 1.5f, -10));
         mirar.objetivo = jugador;
         mirar.suavidad = 0.2f;

@@ -23,7 +23,8 @@ public static class CentroDeDatos {
 		public float datosFloat;
 		public string datosString;
         public int[] datosArrayInt;
-        public Texture2D[] datosTexture2D;
+        // Each texture as its PNG in base64: a reference to a texture finds nothing in a later run.
+        public string[] datosTexture2D;
 
     }
 
@@ -134,7 +135,8 @@ public static class CentroDeDatos {
             break;
 
         case ("Texture2D"):
-            datos.datosTexture2D = datosTexture2D;
+            if (datosTexture2D != null)
+                datos.datosTexture2D = System.Array.ConvertAll(datosTexture2D, t => System.Convert.ToBase64String(t.EncodeToPNG()));
             break;
 
         }
@@ -180,7 +182,11 @@ public static class CentroDeDatos {
                 break;
 
             case ("Texture2D"):
-                datosTexture2D = datos.datosTexture2D;
+                datosTexture2D = datos.datosTexture2D == null ? null : System.Array.ConvertAll(datos.datosTexture2D, png => {
+                    Texture2D textura = new Texture2D(2, 2);
+                    textura.LoadImage(System.Convert.FromBase64String(png));
+                    return textura;
+                });
                 break;
 
             }

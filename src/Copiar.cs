@@ -14,14 +14,16 @@ public class Copiar : MonoBehaviour {
     }
 
     /// <summary>
-    /// Position snaps, rotation eases at rate suavidad_rotacion per second; copiar_rotacion is not
-    /// read.
+    /// Position snaps, rotation eases at rate suavidad_rotacion per second.
     /// </summary>
     void LateUpdate () {
 
         if (copiar_posicion) {
 
             transform.position = objetivo.position;
+        }
+        if (copiar_rotacion) {
+
             transform.rotation = Quaternion.Slerp(transform.rotation, objetivo.rotation, suavidad_rotacion * Time.deltaTime);
         }
 

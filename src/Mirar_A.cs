@@ -78,16 +78,16 @@ public class Mirar_A : MonoBehaviour
 
         while (Time.time < tiempoFinal)
         {
-            // Fraction of tiempoLerp elapsed, going 0 to 1 over 0.25 s; each step slerps from the
-            // current pose, so it closes faster than linearly.
+            // Fraction of tiempoLerp elapsed, going 0 to 1 over 0.25 s; each step turns the one axis
+            // from its current angle, the short way round, so it closes faster than linearly.
             float tiempoTranscurrido = (Time.time - tiempoInicial) / tiempoLerp;
 
             if (eje == Eje.X)
-                transform.eulerAngles = Vector3.Slerp(transform.eulerAngles, new Vector3(rotacionFinal, transform.eulerAngles.y, transform.eulerAngles.z), tiempoTranscurrido);
+                transform.eulerAngles = new Vector3(Mathf.LerpAngle(transform.eulerAngles.x, rotacionFinal, tiempoTranscurrido), transform.eulerAngles.y, transform.eulerAngles.z);
             if (eje == Eje.Y)
-                transform.eulerAngles = Vector3.Slerp(transform.eulerAngles, new Vector3(transform.eulerAngles.x, rotacionFinal, transform.eulerAngles.z), tiempoTranscurrido);
+                transform.eulerAngles = new Vector3(transform.eulerAngles.x, Mathf.LerpAngle(transform.eulerAngles.y, rotacionFinal, tiempoTranscurrido), transform.eulerAngles.z);
             if (eje == Eje.Z)
-                transform.eulerAngles = Vector3.Slerp(transform.eulerAngles, new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, rotacionFinal), tiempoTranscurrido);
+                transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, Mathf.LerpAngle(transform.eulerAngles.z, rotacionFinal, tiempoTranscurrido));
 
             // Steps at physics rate rather than render frames.
             yield return new WaitForFixedUpdate();

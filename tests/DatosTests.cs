@@ -18,7 +18,10 @@ public class DatosTests : Base
         Assert.Equal(1.5f, CentroDeDatos.CargarFloat("f"));
         Assert.Equal("hola", CentroDeDatos.CargarString("t"));
         Assert.Equal(new[] { 1, 2, 3 }, CentroDeDatos.CargarArrayInt("v"));
-        Assert.Equal(4, CentroDeDatos.CargarTexture2D("x")[0].width);
+        // A later run, where no texture of this one is left: the saved ones still load.
+        Motor.Reiniciar();
+        Texture2D textura = CentroDeDatos.CargarTexture2D("x")[0];
+        Assert.Equal((4, 2), (textura.width, textura.height));
 
         Assert.Equal(0, CentroDeDatos.CargarInt("falta"));
         Assert.Equal(string.Empty, CentroDeDatos.CargarString("falta"));

@@ -160,11 +160,19 @@ public class PsicopataTests : Base
     {
         Casa();
         Sesion("ir Martillo", "tecla e");
-        Frente();
+        // Facing 340 degrees with the player at 10: the killer turns to it the short way, through 0.
+        Psicopata.transform.rotation = Quaternion.Euler(0, 340, 0);
+        Jugador.transform.position = Psicopata.transform.position + Quaternion.Euler(0, 10, 0) * Vector3.forward * 1.5f + Vector3.up;
+        for (int i = 0; i < 5; i++)
+        {
+            Motor.Paso();
+            Assert.True(Psicopata.transform.eulerAngles.y is >= 339.9f or <= 10.1f);
+        }
         Assert.True(Jugador.muerto);
         Assert.Null(Mano);
         Ok("esperar 0.5");
         Assert.True(Obj("Sangre").activeSelf);
+        Assert.Equal(10, Psicopata.transform.eulerAngles.y, 1);
         Assert.Equal(1, EstadoEscena.estadoEscena.ObtenerHora());
         Ok("esperar 3.5");
         Assert.False(Jugador.muerto);

@@ -103,6 +103,20 @@ public class ZonasTests : Base
         Vector3 hacia = (jugador.position - Obj("Muneca").transform.position).normalized;
         Assert.True(Vector3.Distance(Obj("Muneca").transform.forward, hacia) < 0.05f);
 
+        // The flashlight copies only what it is set to copy.
+        Copiar linterna = De<Copiar>("Linterna");
+        linterna.copiar_posicion = false;
+        jugador.rotation = Quaternion.Euler(0, 90, 0);
+        Sesion("ir Espejo", "esperar 1");
+        Assert.NotEqual(jugador.position, linterna.transform.position);
+        Assert.Equal(90, linterna.transform.eulerAngles.y, 1);
+        linterna.copiar_posicion = true;
+        linterna.copiar_rotacion = false;
+        jugador.rotation = Quaternion.identity;
+        Ok("esperar 1");
+        Assert.Equal(jugador.position, linterna.transform.position);
+        Assert.Equal(90, linterna.transform.eulerAngles.y, 1);
+
         Ok("llamar Posicionar Copiar");
         Assert.Equal(Obj("Psicopata").transform.position, Obj("Posicionar").transform.position);
         Assert.Equal("Psicopata", Obj("Guardado").transform.parent.name);

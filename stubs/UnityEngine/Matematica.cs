@@ -109,6 +109,8 @@ namespace UnityEngine
     {
         public static float Clamp01(float v) => v < 0 ? 0 : v > 1 ? 1 : v;
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+        /// <summary>Goes from angle a toward b the short way round, in degrees.</summary>
+        public static float LerpAngle(float a, float b, float t) => a + (((b - a) % 360 + 540) % 360 - 180) * Clamp01(t);
     }
 
     public static class Random

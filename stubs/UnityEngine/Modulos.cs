@@ -1,11 +1,12 @@
 // Stand-in for Unity's smaller modules: input, log, application, JSON, inspector attributes,
 // Animator (states, parameters and the animation events the host attaches), audio (sounds played
-// are logged by clip name), camera, particles, renderers and plain asset types.
+// are logged by clip name), camera, particles, renderers, plain asset types and PNG images.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
+using System.Text.Json.Serialization;
 
 namespace UnityEngine
 {
@@ -43,12 +44,37 @@ namespace UnityEngine
 
     public static class JsonUtility
     {
-        static readonly JsonSerializerOptions opciones = new JsonSerializerOptions { IncludeFields = true };
+        static readonly JsonSerializerOptions opciones = new JsonSerializerOptions { IncludeFields = true, Converters = { new Referencias() } };
         public static string ToJson(object o) => JsonSerializer.Serialize(o, o.GetType(), opciones);
         public static T FromJson<T>(string json)
         {
             try { return JsonSerializer.Deserialize<T>(json, opciones); }
             catch (JsonException e) { throw new ArgumentException(e.Message, e); }
+        }
+
+        /// <summary>As in Unity, a field that holds an engine object is written as its instance ID,
+        /// which finds the object again only in the same run.</summary>
+        sealed class Referencias : JsonConverterFactory
+        {
+            public override bool CanConvert(Type t) => typeof(Object).IsAssignableFrom(t);
+            public override JsonConverter CreateConverter(Type t, JsonSerializerOptions o) =>
+                (JsonConverter)Activator.CreateInstance(typeof(Referencia<>).MakeGenericType(t));
+        }
+
+        sealed class Referencia<T> : JsonConverter<T> where T : Object
+        {
+            public override void Write(Utf8JsonWriter w, T o, JsonSerializerOptions op)
+            {
+                w.WriteStartObject();
+                w.WriteNumber("instanceID", o ? o.instanceID : 0);
+                w.WriteEndObject();
+            }
+            public override T Read(ref Utf8JsonReader r, Type t, JsonSerializerOptions op)
+            {
+                using JsonDocument d = JsonDocument.ParseValue(ref r);
+                return d.RootElement.TryGetProperty("instanceID", out JsonElement id) && Object.porId.TryGetValue(id.GetInt32(), out var w)
+                    && w.TryGetTarget(out Object o) && o ? o as T : null;
+            }
         }
     }
 
@@ -164,7 +190,26 @@ namespace UnityEngine
     public class Texture2D : Object
     {
         public int width, height;
+        internal byte[] pixeles = new byte[0];
         public Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { this.width = width; this.height = height; pixeles = new byte[width * height * 4]; }
+    }
+
+    /// <summary>Unity's PNG encoding and image loading, handed on to the stb ports (RGBA pixels).</summary>
+    public static class ImageConversion
+    {
+        public static byte[] EncodeToPNG(this Texture2D t)
+        {
+            MemoryStream png = new MemoryStream();
+            new StbImageWriteSharp.ImageWriter().WritePng(t.pixeles, t.width, t.height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, png);
+            return png.ToArray();
+        }
+
+        public static bool LoadImage(this Texture2D t, byte[] datos)
+        {
+            StbImageSharp.ImageResult imagen = StbImageSharp.ImageResult.FromMemory(datos, StbImageSharp.ColorComponents.RedGreenBlueAlpha);
+            t.width = imagen.Width; t.height = imagen.Height; t.pixeles = imagen.Data;
+            return true;
+        }
     }
 }

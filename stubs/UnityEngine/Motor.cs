@@ -45,7 +45,7 @@ namespace UnityEngine
             foreach (GameObject g in objetos) Marcar(g);
             objetos.Clear(); persistentes.Clear(); corrutinas.Clear(); invocaciones.Clear(); porDestruir.Clear();
             historial.Clear(); errores.Clear(); teclas.Clear(); teclasPedidas.Clear();
-            Fisica.contactos.Clear();
+            Fisica.contactos.Clear(); Object.porId.Clear();
             cuadro = 0; escenaPendiente = null; escenaActual = null;
         }
 
