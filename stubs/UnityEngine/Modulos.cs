@@ -205,9 +205,12 @@ namespace UnityEngine
             return png.ToArray();
         }
 
+        /// <summary>False, as in Unity, when the data is no image it can read.</summary>
         public static bool LoadImage(this Texture2D t, byte[] datos)
         {
-            StbImageSharp.ImageResult imagen = StbImageSharp.ImageResult.FromMemory(datos, StbImageSharp.ColorComponents.RedGreenBlueAlpha);
+            StbImageSharp.ImageResult imagen;
+            try { imagen = StbImageSharp.ImageResult.FromMemory(datos, StbImageSharp.ColorComponents.RedGreenBlueAlpha); }
+            catch (Exception) { return false; }
             t.width = imagen.Width; t.height = imagen.Height; t.pixeles = imagen.Data;
             return true;
         }
