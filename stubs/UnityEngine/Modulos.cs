@@ -65,6 +65,7 @@ namespace UnityEngine
         {
             public override void Write(Utf8JsonWriter w, T o, JsonSerializerOptions op)
             {
+                if (o) Object.porId[o.instanceID] = new WeakReference<Object>(o);
                 w.WriteStartObject();
                 w.WriteNumber("instanceID", o ? o.instanceID : 0);
                 w.WriteEndObject();

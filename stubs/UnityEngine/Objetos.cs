@@ -11,11 +11,11 @@ namespace UnityEngine
         internal bool destruido;
         string nombre;
 
-        /// <summary>Unity's instance ID: it finds the object again only in this run, until Motor.Reiniciar.</summary>
+        /// <summary>Unity's instance ID. The objects JSON has written are kept by it, so it finds them
+        /// again only in this run, until Motor.Reiniciar.</summary>
         static int ultimoId;
         internal static readonly Dictionary<int, System.WeakReference<Object>> porId = new Dictionary<int, System.WeakReference<Object>>();
         internal readonly int instanceID = ++ultimoId;
-        public Object() => porId[instanceID] = new System.WeakReference<Object>(this);
         public virtual string name { get => nombre; set => nombre = value; }
 
         public static implicit operator bool(Object o) => !ReferenceEquals(o, null) && !o.destruido;
