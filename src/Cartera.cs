@@ -22,36 +22,21 @@ public class Cartera : MonoBehaviour {
 	/// Holds at most one item in practice; the three slots are checked independently.
 	/// </summary>
 	public bool contiene_algo () {
-		if (objeto_en_mano != null || arma_en_mano != null || hueso_en_mano != null)
-			return true;
-		else 
-			return false;
+		return objeto_en_mano != null || arma_en_mano != null || hueso_en_mano != null;
 	}
 	public bool contiene_objeto () {	
-		if (objeto_en_mano != null)
-			return true;
-		else 
-			return false;
+		return objeto_en_mano != null;
 	}
 	public bool contiene_arma () {	
-		if (arma_en_mano != null)
-			return true;
-		else 
-			return false;
+		return arma_en_mano != null;
 	}
 	public bool contiene_hueso () {	
-		if (hueso_en_mano != null)
-			return true;
-		else 
-			return false;
+		return hueso_en_mano != null;
 	}
 	//Devuelve true si contiene el elemento "T".
 	public bool contiene<T> () {
 
-        if (objeto_en_mano is T || arma_en_mano is T || hueso_en_mano is T)
-			return true;
-		else 
-			return false;
+        return objeto_en_mano is T || arma_en_mano is T || hueso_en_mano is T;
 
 	}
 	//Devuelve el elemento que posea en la cartera.

@@ -48,7 +48,7 @@ public class Controlador : MonoBehaviour, IPointerDownHandler {
 
 		}
 
-		imagenInferior.enabled = Cartera.cartera.contiene_algo() ? true : false;
+		imagenInferior.enabled = Cartera.cartera.contiene_algo();
 
 
 	}
@@ -109,12 +109,12 @@ public class Controlador : MonoBehaviour, IPointerDownHandler {
 	public bool agacharse (bool pararse = false) {
 
 		// Forced stand ignores CanStand.
-		if (pararse == true) {
+		if (pararse) {
 			fp_controller.crouch = false;
 			return fp_controller.crouch;
 		}
 
-		fp_controller.crouch = fp_controller.IsCrouching() && fp_controller.CanStand() ? false : true;
+		fp_controller.crouch = !(fp_controller.IsCrouching() && fp_controller.CanStand());
 		return fp_controller.crouch;
 
 	}

@@ -36,7 +36,7 @@ public class EstadoEscena : MonoBehaviour
     /// <summary>
     /// Out of lives once the hour passes 5, e.g. at hour 6.
     /// </summary>
-    public bool SinVidas() { if (hora > 5) return true; else return false;  }
+    public bool SinVidas() { return hora > 5; }
     /// <summary>
     /// Leading zero is fixed, so it only formats single-digit hours, e.g. 5 gives 05:00.
     /// </summary>

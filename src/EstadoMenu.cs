@@ -39,11 +39,7 @@ public class EstadoMenu : MonoBehaviour
 
     bool ModoFantasma()
     {
-        if(Dificultad() == 4)
-        {
-            return true;
-        }
-        return false;
+        return Dificultad() == 4;
     }
 
     void Start()
@@ -51,7 +47,7 @@ public class EstadoMenu : MonoBehaviour
         // Stored key "a": 0 means personalized ads accepted, 1 means rejected. A missing value is
         // taken as accepted if CargarInt returns 0 then.
         int a = CentroDeDatos.CargarInt("a");
-        EasyGoogleMobileAds.GetInterstitialManager().AnunciosPersonalizados(a == 0 ? true : false);
+        EasyGoogleMobileAds.GetInterstitialManager().AnunciosPersonalizados(a == 0);
     }
 
     public void ActivarOpcionesDePrivacidad()

@@ -41,7 +41,7 @@ public class Pasadiso : Elemento
 
     public override void accion_general()
     {
-        bool llendoAlPrimero = Vector3.Distance(jugador.transform.position, punto_1.position) <= Vector3.Distance(jugador.transform.position, punto_2.position) ? true:false;
+        bool llendoAlPrimero = Vector3.Distance(jugador.transform.position, punto_1.position) <= Vector3.Distance(jugador.transform.position, punto_2.position);
 
         if (psicopata.persiguiendo)
         {
