@@ -26,7 +26,7 @@ public class Exterior : MonoBehaviour
         botonSaltar.SetActive(false);
         cargador.GetComponent<Animator>().Play("Cargar");
         yield return new WaitForSeconds(1.5f);
-        AsyncOperation asyncLoad = SceneManager.LoadSceneAsync("EscenaJuego");
+        SceneManager.LoadSceneAsync("EscenaJuego");
     }
 
     public void SaltarAnimacion()
@@ -41,7 +41,7 @@ public class Exterior : MonoBehaviour
         botonSaltar.SetActive(false);
         cargador.GetComponent<Animator>().Play("Cargar");
         yield return new WaitForSeconds(1.5f);
-        AsyncOperation asyncLoad = SceneManager.LoadSceneAsync("EscenaJuego");
+        SceneManager.LoadSceneAsync("EscenaJuego");
     }
 
 }

@@ -38,7 +38,7 @@ public class Jugador : MonoBehaviour
         psicopata = FindObjectOfType<Psicopata>();
         controlador_movimiento = GetComponent<FP_Controller>();
         controlador_camara = GetComponent<FP_CameraLook>();
-        camara_animator = transform.GetChild(0).transform.GetChild(0).GetComponent<Animator>();
+        camara_animator = transform.GetChild(0).GetChild(0).GetComponent<Animator>();
         mirar_a = GetComponentInChildren<Mirar_A>();
         parpadeo = FindObjectOfType<Parpadeo>();
         audioSource = FindObjectOfType<Camara>().GetComponent<AudioSource>();
@@ -208,7 +208,7 @@ public class Jugador : MonoBehaviour
         while (tiempo < suavidad / 2.5f)
         {
             transform.position = Vector3.Lerp(transform.position, posicion_final.position, suavidad * Time.deltaTime);
-            tiempo += 1 * Time.deltaTime;
+            tiempo += Time.deltaTime;
             yield return null;
         }
 

@@ -11,7 +11,7 @@ public class Mirar : MonoBehaviour
 
     private void Update ()
     {
-        Vector3 dir = objetivo.transform.position - transform.position;
+        Vector3 dir = objetivo.position - transform.position;
         Quaternion lookRot = Quaternion.LookRotation(dir);
 
         // suavidad is the fraction turned per frame, not per second, so rate depends on frame

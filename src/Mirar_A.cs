@@ -44,22 +44,22 @@ public class Mirar_A : MonoBehaviour
                 switch (eje)
                 {
                     case Eje.X:
-                        float rotacionX = Quaternion.LookRotation(objetivo.transform.position - transform.position).eulerAngles.x;
+                        float rotacionX = Quaternion.LookRotation(objetivo.position - transform.position).eulerAngles.x;
                         StartCoroutine(FloatLerp(rotacionX, 0.25f));
                         break;
 
                     case Eje.Y:
-                        float rotacionY = Quaternion.LookRotation(objetivo.transform.position - transform.position).eulerAngles.y;
+                        float rotacionY = Quaternion.LookRotation(objetivo.position - transform.position).eulerAngles.y;
                         StartCoroutine(FloatLerp(rotacionY, 0.25f));
                         break;
 
                     case Eje.Z:
-                        float rotacionZ = Quaternion.LookRotation(objetivo.transform.position - transform.position).eulerAngles.z;
+                        float rotacionZ = Quaternion.LookRotation(objetivo.position - transform.position).eulerAngles.z;
                         StartCoroutine(FloatLerp(rotacionZ, 0.25f));
                         break;
 
                     case Eje.Todos:
-                        Quaternion rotacion = Quaternion.LookRotation(objetivo.transform.position - transform.position);
+                        Quaternion rotacion = Quaternion.LookRotation(objetivo.position - transform.position);
                         StartCoroutine(Lerp(rotacion, 0.25f));
                         StartCoroutine(CambiarField(25f, 0.5f, true));
                         break;

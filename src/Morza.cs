@@ -66,7 +66,7 @@ public class Morza : Elemento
     void colocar_caja()
     {
         caja_de_madera.gameObject.SetActive(true);
-        caja_de_madera.transform.GetComponent<Collider>().isTrigger = true;
+        caja_de_madera.GetComponent<Collider>().isTrigger = true;
         caja_de_madera.asignar_accion(Accion.SinAccion, true);
 
         // Parenting to the vise makes the inspector position and rotation local to the vise.

@@ -71,7 +71,7 @@ public class Objeto : Elemento
         Cartera.cartera.objeto_en_mano = null;
         ObjetosEnMano.vaciar_manos();
         gameObject.SetActive(true);
-        gameObject.transform.position = camara.transform.position + desfaseDeLaCamara;
+        transform.position = camara.transform.position + desfaseDeLaCamara;
         rb.isKinematic = false;
         rb.useGravity = true;
         rb.velocity = direccion * fuerza;
@@ -129,7 +129,7 @@ public class Objeto : Elemento
                 Invoke("dormir_rigidbody", 0.5f);
             }
             // Eases the object toward the water object's height each frame so it floats there.
-            transform.position = new Vector3(transform.position.x, Mathf.Lerp(transform.position.y, other.transform.position.y, 1f * Time.deltaTime), transform.position.z);
+            transform.position = new Vector3(transform.position.x, Mathf.Lerp(transform.position.y, other.transform.position.y, Time.deltaTime), transform.position.z);
         }
     }
 }

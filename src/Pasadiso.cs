@@ -29,7 +29,7 @@ public class Pasadiso : Elemento
 
     private void Update()
     {
-        if (Vector3.Distance(jugador.transform.position, this.transform.position) > 2f)
+        if (Vector3.Distance(jugador.transform.position, transform.position) > 2f)
         {
             asignar_accion(Accion.SinAccion, true);
         }
