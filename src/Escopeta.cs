@@ -3,14 +3,14 @@ using UnityEngine;
 public class Escopeta : Arma
 {
     public Cuadro cuadro;
-    private Camara camara_;
+    private Camara camara;
     private Jugador jugador;
     private AudioSource audioSource;
 
     protected override void Awake()
     {
         base.Awake();
-        camara_ = FindObjectOfType<Camara>();
+        camara = FindObjectOfType<Camara>();
         jugador = FindObjectOfType<Jugador>();
         // The shot sound plays from the camera's AudioSource, so it is always heard at full level,
         // with no distance falloff.
@@ -45,7 +45,7 @@ public class Escopeta : Arma
         if (!cargada) return;
         // The ray goes from the camera centre, up to 100 units, against these three layers only.
         // The return value is ignored, and informacion.collider is checked instead.
-        Physics.Raycast(camara_.transform.position, camara_.transform.forward, out RaycastHit informacion, 100, LayerMask.GetMask("Hueso", "Elemento", "RealTimeLight"));
+        Physics.Raycast(camara.transform.position, camara.transform.forward, out RaycastHit informacion, 100, LayerMask.GetMask("Hueso", "Elemento", "RealTimeLight"));
         // Once the player is dead, hits are skipped, but the sound still plays and the shell is
         // still spent.
         if (informacion.collider && !jugador.muerto)
@@ -55,7 +55,7 @@ public class Escopeta : Arma
                 // The ragdoll is switched on first, and then the struck bone is pushed at the hit
                 // point.
                 psicopata.ragdoll(true);
-                informacion.transform.GetComponent<DispararRigidbody>().disparar(camara_.transform.position, camara_.transform.forward, 1.5f, informacion.point);
+                informacion.transform.GetComponent<DispararRigidbody>().disparar(camara.transform.position, camara.transform.forward, 1.5f, informacion.point);
                 FindObjectOfType<AvisoPsicopataDespierte>().Activar();
             }
             else if (informacion.transform.gameObject.CompareTag("Gancho")) informacion.transform.GetComponent<Gancho>().destruir();

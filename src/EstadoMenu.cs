@@ -46,8 +46,8 @@ public class EstadoMenu : MonoBehaviour
     {
         // Stored key "a": 0 means personalized ads accepted, 1 means rejected. A missing value is
         // taken as accepted if CargarInt returns 0 then.
-        int a = CentroDeDatos.CargarInt("a");
-        EasyGoogleMobileAds.GetInterstitialManager().AnunciosPersonalizados(a == 0);
+        int rechazados = CentroDeDatos.CargarInt("a");
+        EasyGoogleMobileAds.GetInterstitialManager().AnunciosPersonalizados(rechazados == 0);
     }
 
     public void ActivarOpcionesDePrivacidad()
@@ -148,17 +148,17 @@ public class EstadoMenu : MonoBehaviour
     /// </summary>
     int CalcularBloqueos()
     {
-        int b = bloqueosAdicionalesCheck.isOn ? 1 : 0;
-        int a = -1;
+        int adicional = bloqueosAdicionalesCheck.isOn ? 1 : 0;
+        int bloqueos = -1;
         switch (dificultadCheck.value)
         {
-            case 0: a = 6; break;
-            case 1: a = 5 + b; break;
-            case 2: a = 4 + b; break;
-            case 3: a = 3 + b; break;
-            case 4: a = 6; break;
+            case 0: bloqueos = 6; break;
+            case 1: bloqueos = 5 + adicional; break;
+            case 2: bloqueos = 4 + adicional; break;
+            case 3: bloqueos = 3 + adicional; break;
+            case 4: bloqueos = 6; break;
         }
-        return a;
+        return bloqueos;
     }
 
     public void selector_de_dificultad_desplegado()
