@@ -4,13 +4,13 @@ public class Espejo : Elemento {
 
     public Rigidbody[] vidrios;
 
+    /// <summary>
+    /// Never assigned here, so accion_general skips it unless it is set elsewhere.
+    /// </summary>
     AudioSource fuente_de_sonido;
 
 	BoxCollider box_collider;
 
-	/// <summary>
-	/// fuente_de_sonido is never assigned here, so the check below skips it unless set elsewhere.
-	/// </summary>
 	bool es_rompible;
 
 	[HideInInspector]
